@@ -8,7 +8,7 @@ public class walking : MonoBehaviour
 {
     public float speed = 10;
     public GameObject oculusLeftEye;
-    Rigidbody rr;
+    Rigidbody rb;
     Vector3 axis;
     float rotationY;
     float rotationX;
@@ -17,7 +17,7 @@ public class walking : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        rr = GetComponent<Rigidbody>();
+        rb = GetComponent<Rigidbody>();
     }
 
 
@@ -65,7 +65,7 @@ public class walking : MonoBehaviour
 
         // Assigning velocity discards whatever the physics step had accumulated, including falling
         // speed.
-        rr.velocity = newVelocity;
+        rb.velocity = newVelocity;
     }
 
 }
