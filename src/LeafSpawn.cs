@@ -75,8 +75,7 @@ public class LeafSpawn : MonoBehaviour
             leafRb.drag = Random.Range(dragValue_1, dragValue_2);
 
             // Randomizing rotation to have more dynamic rotating when moving
-            Transform leafHandling = leaf.GetComponent<Transform>();
-            leafHandling.Rotate(new Vector3((float)Random.Range(0, 360), (float)Random.Range(0, 360), (float)Random.Range(0, 360)));
+            leaf.transform.Rotate(new Vector3(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
 
             // Randomize leaf colour
             leafRb.GetComponent<Renderer>().material.mainTexture = leafTextureArray[Random.Range(0, leafTextureArray.Length)];
