@@ -30,7 +30,7 @@ public class finish : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().gameObject.tag == "leaf")
+        if (other.gameObject.tag == "leaf")
         {
             numOfLeaf++;
         }
@@ -38,7 +38,7 @@ public class finish : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().gameObject.tag == "leaf")
+        if (other.gameObject.tag == "leaf")
         {
             numOfLeaf--;
             // Checked only on exit, so a zone that never held a leaf never ends the level.
