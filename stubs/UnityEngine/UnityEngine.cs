@@ -30,18 +30,18 @@ public struct Quaternion
 
     // Degrees; turns about z, then x, then y.
     public static Quaternion Euler(float x, float y, float z) =>
-        Of(N.Quaternion.CreateFromYawPitchRoll(y * R, x * R, z * R));
+        Of(N.Quaternion.CreateFromYawPitchRoll(y * Deg2Rad, x * Deg2Rad, z * Deg2Rad));
 
-    public static Quaternion operator *(Quaternion a, Quaternion b) => Of(a.Q * b.Q);
+    public static Quaternion operator *(Quaternion a, Quaternion b) => Of(a.AsNumerics * b.AsNumerics);
 
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
-        var r = N.Vector3.Transform(new N.Vector3(v.x, v.y, v.z), q.Q);
+        var r = N.Vector3.Transform(new N.Vector3(v.x, v.y, v.z), q.AsNumerics);
         return new Vector3(r.X, r.Y, r.Z);
     }
 
-    const float R = MathF.PI / 180;
-    N.Quaternion Q => new N.Quaternion(x, y, z, w);
+    const float Deg2Rad = MathF.PI / 180;
+    N.Quaternion AsNumerics => new N.Quaternion(x, y, z, w);
     static Quaternion Of(N.Quaternion q) => new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
 }
 
